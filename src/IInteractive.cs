@@ -1,0 +1,7 @@
+/// <summary>
+/// Something the player can click; MouseOnObject hands the click on.
+/// </summary>
+public interface IInteractive
+{
+    void actionOnClick();
+}
