@@ -178,7 +178,7 @@ public class ConvoNameQuestion : MonoBehaviour {
                         restartQuestion();
                     }
                     StopCoroutine(TypeQuestion(theQuestion));
-                    break;
+                    yield break;
                 }
                 yield return null;
             }

@@ -102,8 +102,7 @@ public class InTerminalControl : MonoBehaviour {
     }
 
     public void AddToQueryList(string queryParam) {
-			// The text is replaced rather than appended, so only the latest query is shown.
-			GameObject.Find("QueryList").GetComponent<Text>().text = "\n" + queryParam;
+			GameObject.Find("QueryList").GetComponent<Text>().text += "\n" + queryParam;
     }
 
     void allowUserInput () {
