@@ -75,7 +75,7 @@ public class MonologueTextLog : MonoBehaviour
         }
 
 
-        if(messageIndex < messageArray.Length)
+        if(messageIndex < messageArray.Length - 1)
         {
             
             if(!messageArray[messageIndex].getClickToProgress())
