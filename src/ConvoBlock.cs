@@ -161,8 +161,7 @@ public class ConvoBlock : MonoBehaviour {
                 // again when the question restarts.
                 yield return null;
 				Debug.Log("inputtedText is: " + inputtedText);
-								Text TL = logText;
-								TL.text = TL.text +"\n"+ inputtedText.ToUpper();
+								logText.text = logText.text +"\n"+ inputtedText.ToUpper();
 
                 for (int i = 0; i < theAnswers.Length; i++)
                     {

@@ -146,8 +146,7 @@ public class ConvoNameQuestion : MonoBehaviour {
                     string nameInput = terminalController.EnteredCommand().ToUpper();
                     yield return null;
                     Debug.Log("inputtedText name is: " + nameInput);
-                    Text TL = logText;
-                    TL.text = TL.text +"\n"+ nameInput.ToUpper();
+                    logText.text = logText.text +"\n"+ nameInput.ToUpper();
                     // A valid name has 1 to 9 characters; an empty name or one of 10 or more
                     // characters shows the hint.
                     if(nameInput.Length < 10 && nameInput.Length > 0) {
