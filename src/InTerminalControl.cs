@@ -133,20 +133,20 @@ public class InTerminalControl : MonoBehaviour {
     /// inDialogue is false, but the command is returned either way.
     /// </summary>
     public string EnteredCommand () {
-        string testStr = playerInputField.text.ToLower();
-        Debug.Log("Command entered: " + testStr);
+        string command = playerInputField.text.ToLower();
+        Debug.Log("Command entered: " + command);
         playerInputField.text = string.Empty;
 
         if(!inDialogue) {
-            if(testStr == "kill") {
+            if(command == "kill") {
                 pleaseEnterCommand.text = "KiLL mE.";
             }
 
-            if(testStr == "quit") {
+            if(command == "quit") {
                 SceneManager.LoadScene(gd.sceneIndex, LoadSceneMode.Single);
             }
         }
 
-        return testStr;
+        return command;
     }
 }

@@ -18,10 +18,10 @@ public class Typing : MonoBehaviour
         if(length > text.Length)
             length = text.Length;
  
-        string smth = text.Substring(0,length);
+        string shownText = text.Substring(0,length);
  
-        tm1.text = smth;
-        tm2.text = smth;
+        tm1.text = shownText;
+        tm2.text = shownText;
     }
      
     [TextArea(3, 10)]
