@@ -23,7 +23,7 @@ public class DemoData : MonoBehaviour
         playerName = name;
     }
 
-    public bool GetTerminalIntoStatus(int level)
+    public bool GetTerminalIntroStatus(int level)
     {
         return terminalIntroStatus[level];
     }

@@ -54,7 +54,7 @@ public class InTerminalControl : MonoBehaviour {
 		void startTerminal(){
 			// The intro prefab plays on level 0, or when the previous level's intro status is
 			// false; otherwise the standard terminal plays.
-			if(terminalLevel == 0 || !dd.GetTerminalIntoStatus(terminalLevel - 1)) {
+			if(terminalLevel == 0 || !dd.GetTerminalIntroStatus(terminalLevel - 1)) {
 				Instantiate(terminalIntro);
 			} else {
                 Instantiate(terminalStandard);
