@@ -9,7 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The terminal scene's jobs, run through the scripts in a scene built as TerminalScene builds it.
+/// What the terminal scene does, run through the scripts in a scene built as TerminalScene builds it.
 /// </summary>
 public class TerminalTests
 {
